@@ -1,8 +1,4 @@
 // Stand-in for the Photon network library: an offline game, hosted on this machine.
-public static class PhotonNetwork
-{
-	public static bool isMasterClient
-	{
-		get { return true; }
-	}
+public static class PhotonNetwork {
+	public static bool isMasterClient { get { return true; } }
 }

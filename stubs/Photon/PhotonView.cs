@@ -1,4 +1,3 @@
 // Stand-in for the Photon network library: the network identity of an object.
-public class PhotonView : UnityEngine.MonoBehaviour
-{
+public class PhotonView : UnityEngine.MonoBehaviour {
 }

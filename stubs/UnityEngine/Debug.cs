@@ -1,28 +1,21 @@
 // Stand-in for the Unity engine: the log, written to the console.
 using System;
 
-namespace UnityEngine
-{
-	public static class Debug
-	{
-		public static void Log(object message, Object context = null)
-		{
-			Console.WriteLine(message);
-		}
+namespace UnityEngine;
+public static class Debug {
+	public static void Log(object message, Object context = null){
+		Console.WriteLine(message);
+	}
 
-		public static void LogWarning(object message, Object context = null)
-		{
-			Console.WriteLine("Warning: " + message);
-		}
+	public static void LogWarning(object message, Object context = null){
+		Console.WriteLine("Warning: " + message);
+	}
 
-		public static void LogError(object message, Object context = null)
-		{
-			Console.WriteLine("Error: " + message);
-		}
+	public static void LogError(object message, Object context = null){
+		Console.WriteLine("Error: " + message);
+	}
 
-		public static void LogException(Exception exception)
-		{
-			Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message);
-		}
+	public static void LogException(Exception exception){
+		Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message);
 	}
 }

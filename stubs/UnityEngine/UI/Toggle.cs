@@ -1,8 +1,5 @@
 // Stand-in for the Unity engine: a UI toggle.
-namespace UnityEngine.UI
-{
-	public class Toggle : MonoBehaviour
-	{
-		public bool isOn;
-	}
+namespace UnityEngine.UI;
+public class Toggle : MonoBehaviour {
+	public bool isOn;
 }
