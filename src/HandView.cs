@@ -25,7 +25,7 @@ public class HandView : CardContainerView
     }
     protected override void ContainerChangeHandler(CardContainer container, Card card, ContainerOperation op)
     {
-        if (op == ContainerOperation.ADD)
+        if (op == ContainerOperation.ADDED)
         {
             card.view.Enabled = true;
             card.view.interactable = true;

@@ -1,0 +1,3 @@
+public class Combat {
+	public Card nortecCard, hiveCard;
+}

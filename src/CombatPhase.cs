@@ -1,0 +1,3 @@
+public enum CombatPhase {
+	NONE, COMBAT_START, REACTION, FIGHT
+}

@@ -1,0 +1,3 @@
+public enum ContainerOperation {
+	ADDED, REMOVED, TRASHED
+}

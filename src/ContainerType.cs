@@ -1,0 +1,3 @@
+public enum ContainerType {
+	LANE, HIVE, HAND, DECK, DIVISION, LIMBO, HEROIC
+}

@@ -1,0 +1,3 @@
+public class HandContainer : CardContainer {
+	public Division owner;
+}

@@ -1,0 +1,3 @@
+public interface IEventListener {
+	void Notify(Notification n, object data);
+}

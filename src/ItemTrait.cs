@@ -1,0 +1,3 @@
+public enum ItemTrait {
+	EQUIPMENT, WEAPON, ARMOR, SHIELD
+}

@@ -1,0 +1,4 @@
+public class ProcCtx {
+	public Card source, target;
+	public int damage, excessDamage;
+}

@@ -1,0 +1,2 @@
+public class UniversalTraitBuff : BuffAbility {
+}
