@@ -12,7 +12,7 @@ public class Game : MonoBehaviour {
 	public static GamePhase currentPhase;
 	public static CombatPhase combatPhase;
 	public static List<Card> CardsInCombat = new List<Card>();
-	public static int baseHealth = 20;
+	public static int baseHealth;
 
 	public List<Division> divisions = new List<Division>();
 	Combat fight;
@@ -46,6 +46,7 @@ public class Game : MonoBehaviour {
 		combatPhase = CombatPhase.NONE;
 		CardsInCombat.Clear();
 		Player.Ready = false;
+		baseHealth = 20;
 	}
 
 	void Start(){

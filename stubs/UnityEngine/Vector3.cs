@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine: a point or scale in space.
+using System.Globalization;
+
 namespace UnityEngine;
 public struct Vector3 {
 	public float x, y, z;
@@ -26,6 +28,6 @@ public struct Vector3 {
 	}
 
 	public override string ToString(){
-		return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
+		return "(" + x.ToString("F2", CultureInfo.InvariantCulture) + ", " + y.ToString("F2", CultureInfo.InvariantCulture) + ", " + z.ToString("F2", CultureInfo.InvariantCulture) + ")";
 	}
 }
