@@ -19,12 +19,10 @@ public static class NotificationCenter {
 	}
 
 	/// <summary>
-	/// Listeners may remove themselves or others while being notified; a removed one is skipped.
+	/// Walks a copy, so listeners may remove themselves while being notified.
 	/// </summary>
 	public static void Post(Notification n, object data){
-		var current = Listeners(n);
-		foreach(var l in current.ToArray())
-			if(current.Contains(l))
-				l.Notify(n, data);
+		foreach(var l in Listeners(n).ToArray())
+			l.Notify(n, data);
 	}
 }
