@@ -86,6 +86,7 @@ public class CardAbilityTests : SceneTest {
 		Assert.False(C("Recruiter").container);
 		Assert.Equal("AHand", C("Quartermaster").container.name);
 		Run("ready", "ready", "ready");
+		Assert.Equal(((Division)C("Alpha")).abilities[0], GameController.targetingAbility);
 		Assert.Equal(3, C("Mercenary").cost);
 		Assert.Equal(5, C("Veteran").cost);
 	}

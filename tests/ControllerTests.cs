@@ -15,6 +15,9 @@ public class ControllerTests : SceneTest {
 	public void CancelEndsTargetingWithoutPlaying(){
 		Run("click Mortar", "cancel", "click Drone");
 		Assert.Null(GameController.targetingAbility);
+		C("Mortar").view.interactable = false;
+		Run("click Mortar");
+		Assert.Null(GameController.targetingAbility);
 		Assert.Equal(0, C("Drone").damage);
 		Assert.Equal("AHand", C("Mortar").container.name);
 	}
@@ -32,6 +35,8 @@ public class ControllerTests : SceneTest {
 		Assert.Equal(scene.Container("Divisions").transform, alpha.parent);
 		Assert.False(scene.ui.divisionOverlay.activeSelf);
 		Assert.True(scene.ui.divisionPanel.interactable);
+		Run("click Supply", "cancel", "wait 6");
+		Assert.Equal(0f, alpha.localPosition.y);
 	}
 
 	[Fact]
