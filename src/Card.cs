@@ -42,10 +42,12 @@ public class Card : MonoBehaviour {
 				if(c is ItemCard && ((ItemCard)c).equipee == this)
 					cards.Add(c);
 		bool ok = true;
-		foreach(var c in cards)
-			if(proc(c) != null)
-				foreach(Proc handler in proc(c).GetInvocationList())
+		foreach(var c in cards){
+			var handlers = proc(c);
+			if(handlers != null)
+				foreach(Proc handler in handlers.GetInvocationList())
 					ok &= handler(ctx);
+		}
 		return ok;
 	}
 

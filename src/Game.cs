@@ -148,8 +148,9 @@ public class Game : MonoBehaviour {
 		var ctx = defender.TakeDamage(attacker, attacker.power, false, true);
 		attacker.ProcAttack(ctx);
 		var hc = defender.container as HiveContainer;
-		if(attacker.trampler && ctx.excessDamage > 0 && hc && hc[hc.IndexOf(defender) + 1])
-			hc[hc.IndexOf(defender) + 1].TakeDamage(attacker, ctx.excessDamage, false, true);
+		var next = hc ? hc[hc.IndexOf(defender) + 1] : null;
+		if(attacker.trampler && ctx.excessDamage > 0 && next)
+			next.TakeDamage(attacker, ctx.excessDamage, false, true);
 	}
 
 	void EndRound(){
