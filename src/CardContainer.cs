@@ -19,7 +19,7 @@ public class CardContainer : MonoBehaviour, IEnumerable<Card> {
 	public virtual void AddCard(Card c, int index = -1){
 		if(c.container)
 			c.container.RemoveCard(c);
-		cards.Insert(index < 0 || index > cards.Count ? cards.Count : index, c);
+		cards.Insert(index < 0 ? cards.Count : index, c);
 		c.container = this;
 		Changed(c, ContainerOperation.ADDED);
 	}
