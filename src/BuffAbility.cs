@@ -86,6 +86,12 @@ public class BuffAbility : TriggeredAbility, IEventListener {
 		}
 		buffedCards.Remove(c);
 		if(PhotonNetwork.isMasterClient){
+			ItemCard ic = c as ItemCard;
+			if(ic && ic.equipee){
+				ic.equipee.power -= powerBonus;
+				ic.equipee.hp -= hpBonus;
+				ic.equipee.armorValue -= armorBonus;
+			}
 			c.power -= powerBonus;
 			c.hp -= hpBonus;
 			c.armorValue -= armorBonus;

@@ -157,6 +157,9 @@ public class CardAbilityTests : SceneTest {
 		Assert.Equal(1, C("Blades").power);
 		scene.Container("A3").AddCard(C("Ajax"));
 		Assert.Equal(3, C("Ajax").power);
+		scene.Container("A2").AddCard(C("Blades"));
+		scene.Container("AHand").AddCard(C("Banner"));
+		Assert.Equal(3, C("Rifleman").power);
 	}
 
 	[Fact]
