@@ -18,6 +18,7 @@ public class AtlasArmorBuff : BuffAbility {
 	protected override void Buff (Card c)
 	{
 		base.Buff (c);
-		c.TakeDamage(card, selfDamage, true, false);
+		if(PhotonNetwork.isMasterClient)
+			c.TakeDamage(card, selfDamage, true, false);
 	}
 }
