@@ -7,15 +7,15 @@ public class CharonDmgTrigger : DmgOnTrigger {
 	{
 		// The lane slot case damages hive lane entry 1; otherwise the next troop after the last
 		// fought troop is used. Nothing resolves when there is no target.
-		var card = ((ItemCard)this.card).equipee;
-		var ls = card.container as LaneSlot;
+		var equipee = ((ItemCard)card).equipee;
+		var ls = equipee.container as LaneSlot;
 		var c = new List<Card>();
 		if(ls){
 			if(ls.lane.hiveLane[1])
 				c.Add(ls.lane.hiveLane[1]);
 		}else{
-			var hc = card.container as HiveContainer;
-			var nc = hc.lane.NextTroop(card.lastCombat.nortecCard);
+			var hc = equipee.container as HiveContainer;
+			var nc = hc.lane.NextTroop(equipee.lastCombat.nortecCard);
 			if(nc) c.Add(nc);
 		}
 

@@ -49,10 +49,10 @@ public class ContinuousBuff : BuffAbility {
 					return;
 				StartEffect();
 			}else if(deployed){
-				var newlane = container as LaneSlot;
-				if(newlane){
-					var lane = card.container as LaneSlot;
-					if(newlane && lane && newlane.lane == lane.lane){
+				var newSlot = container as LaneSlot;
+				if(newSlot){
+					var slot = card.container as LaneSlot;
+					if(newSlot && slot && newSlot.lane == slot.lane){
 						Buff(c);
 					}
 				}else if(card.container == container){

@@ -22,9 +22,9 @@ public class DamagePerCardInPlay : DirectDamage {
                     }
                     NortecCard nc = card as NortecCard;
 
-                    foreach (ItemTrait ss in traitsToSearch)
+                    foreach (ItemTrait trait in traitsToSearch)
                     {
-                        if (nc.traits.Contains(ss))
+                        if (nc.traits.Contains(trait))
                         {
                             damage++;
                             break;

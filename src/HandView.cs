@@ -71,7 +71,7 @@ public class HandView : CardContainerView
         }
     }
 
-    private float getScaleFactor
+    private float ScaleFactor
     {
         get
         {
@@ -86,13 +86,13 @@ public class HandView : CardContainerView
         // hands are also pushed back by up to 7 more units.
         return new Vector3(this.startPoint + this.actualSpacing*slot,
             slot*0.1f, // y
-            slot*0.03f + 12f + this.getScaleFactor*7f);
+            slot*0.03f + 12f + this.ScaleFactor*7f);
     }
 
     public override Vector3 ScaleForCard(Card c)
     {
         // Cards scale from 0.7 in small hands down to 0.5 in hands of ten or more.
-        Vector3 scale = Vector3.Lerp(Vector3.one*0.7f, Vector3.one*0.5f, this.getScaleFactor);
+        Vector3 scale = Vector3.Lerp(Vector3.one*0.7f, Vector3.one*0.5f, this.ScaleFactor);
         return scale;
     }
 }

@@ -62,10 +62,10 @@ public class InGameOptions : MonoBehaviour {
 	/// deltaTime, so t can overshoot 1 a little, which Lerp clamps.
 	/// </summary>
 	IEnumerator FadeCanvas(float targetAlpha) {
-		float startTime = 0f;
-		while (startTime <= fadeTime) {
-			startTime += Time.deltaTime;
-			float t = startTime / fadeTime;
+		float elapsedTime = 0f;
+		while (elapsedTime <= fadeTime) {
+			elapsedTime += Time.deltaTime;
+			float t = elapsedTime / fadeTime;
 			this.canvasGroup.alpha = Mathf.Lerp(1 - targetAlpha, targetAlpha, t);
 			yield return null;
 		}
