@@ -9,10 +9,7 @@ public class AtlasArmorBuff : BuffAbility {
 
 	public override void Resolve (Card[] targets, int optionalParameter)
 	{
-		Card[] t = new Card[1];
-		ItemCard ic = (ItemCard) card;
-		t[0] = ic.equipee;
-		base.Resolve (t, optionalParameter);
+		base.Resolve (new Card[]{((ItemCard)card).equipee}, optionalParameter);
 	}
 
 	protected override void Buff (Card c)

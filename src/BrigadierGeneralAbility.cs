@@ -13,8 +13,7 @@ public class BrigadierGeneralAbility : DmgOnTrigger {
 	public override void Resolve (Card[] targets, int optionalParameter)
 	{
 		base.Resolve (targets, optionalParameter);
-		LaneSlot slot;
-		slot = card.container as LaneSlot;
+		LaneSlot slot = card.container as LaneSlot;
 		if(!slot)
 			slot = card.previousContainer as LaneSlot;
 		if(!slot)

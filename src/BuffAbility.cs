@@ -29,7 +29,7 @@ public class BuffAbility : TriggeredAbility, IEventListener {
 			Buff(c);
 		if(targets.Length > 1){
 			if(firstStrike || trample || instant)
-				Debug.LogWarning("Buff is buffing multiple targets, might have an issue: " + this)	;
+				Debug.LogWarning("Buff is buffing multiple targets, might have an issue: " + this);
 		}
 		base.Resolve (targets, optionalParameter);
 	}

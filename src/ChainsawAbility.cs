@@ -4,10 +4,7 @@ public class ChainsawAbility : BuffAbility {
 
 	public override void Resolve (Card[] targets, int optionalParameter)
 	{
-		Card[] t = new Card[1];
-		ItemCard ic = (ItemCard) card;
-		t[0] = ic.equipee;
-		base.Resolve (t, optionalParameter);
+		base.Resolve (new Card[]{((ItemCard)card).equipee}, optionalParameter);
 	}
 
 	public override bool CanBePlayed {

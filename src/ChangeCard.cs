@@ -35,11 +35,11 @@ public class ChangeCard : TriggeredAbility {
 			if(container.type == ContainerType.DECK){
 				if(op == ContainerOperation.ADDED || op == ContainerOperation.TRASHED){
 					SwapCards(true);
-				};
+				}
 			}
 			if(container.type == ContainerType.HAND && op == ContainerOperation.ADDED){
 				SwapCards(true);
-			};
+			}
 		}
 
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class DamageShield : DmgOnTrigger {
 
@@ -7,9 +6,7 @@ public class DamageShield : DmgOnTrigger {
 	{
 		// Strikes back at the damage source only when the proc dealt positive damage.
 		if(PhotonNetwork.isMasterClient && procCtx.damage > 0){
-			var l = new List<Card>();
-			l.Add(procCtx.source);
-			base.Resolve (l.ToArray(), optionalParameter);
+			base.Resolve (new Card[]{procCtx.source}, optionalParameter);
 		}
 	}
 

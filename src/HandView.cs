@@ -66,8 +66,7 @@ public class HandView : CardContainerView
             int j = Mathf.CeilToInt(n/2f);
             // For example n=4 at spacing 22.5: j=2, so startPoint = 11.25 - 45 = -33.75, and the
             // slots run -33.75, -11.25, 11.25, 33.75.
-            this.startPoint = this.actualSpacing*j;
-            this.startPoint = extraPoint - this.startPoint + this.actualSpacing*sub;
+            this.startPoint = extraPoint - this.actualSpacing*j + this.actualSpacing*sub;
         }
     }
 
@@ -92,7 +91,6 @@ public class HandView : CardContainerView
     public override Vector3 ScaleForCard(Card c)
     {
         // Cards scale from 0.7 in small hands down to 0.5 in hands of ten or more.
-        Vector3 scale = Vector3.Lerp(Vector3.one*0.7f, Vector3.one*0.5f, this.ScaleFactor);
-        return scale;
+        return Vector3.Lerp(Vector3.one*0.7f, Vector3.one*0.5f, this.ScaleFactor);
     }
 }

@@ -14,8 +14,7 @@ public class HiveLaneView : CardContainerView {
 	public override void CardViewArrived(CardView c) {}
 	
 	protected override Vector3 PointForSlot(int slot, bool inTrash) {
-		Vector3 point = new Vector3(slot* cardSpacing, 2f, 0f);
-		return point;
+		return new Vector3(slot* cardSpacing, 2f, 0f);
 	}
 	
 }

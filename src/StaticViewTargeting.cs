@@ -54,7 +54,7 @@ public class StaticViewTargeting {
             possibleDivisions.Add(this.ability.card.owner);
         }
 
-        float depth = (float) possibleDivisions.Count - 1f;
+        float depth = possibleDivisions.Count - 1f;
 
         float middle = depth*0.5f;
 
