@@ -20,7 +20,7 @@ public class StaticViewTargeting {
 
     void ShowCards()
     {
-        Vector3 toScale = new Vector3(0.33333334f, 0.33333334f, 0.33333334f);
+        Vector3 toScale = new Vector3(1f/3f, 1f/3f, 1f/3f);
 
         Transform cameraTransform = GameController.instance.gameCamera.transform;
         Quaternion fromUp = Quaternion.Euler(-90f, 0f, 0f);
@@ -64,7 +64,7 @@ public class StaticViewTargeting {
 
             // Divisions spread evenly around the camera's centre, 100 units apart scaled by a
             // third; three divisions land at x = -33.3, 0 and 33.3.
-            Vector3 p = new Vector3((i - middle)*100f*0.33333334f, this.isDivision ? 10 : 20, 95f);
+            Vector3 p = new Vector3((i - middle)*100f*(1f/3f), this.isDivision ? 10 : 20, 95f);
             // Zoom out first so the move starts from the normal layout.
             if (division.view.IsZoomed)
             {
